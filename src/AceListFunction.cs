@@ -1,0 +1,20 @@
+using FarPoint.CalcEngine;
+
+using Lanralin.Core;
+using Lanralin.Core.InfoClass;
+using Lanralin.Core.Database;
+
+namespace Lanralin.SpreadSheet
+{
+    [AceSpreadCustomFunctionAttribute(true)]
+    public class AceListFunction : AceCustomFunction
+    {
+        /// <summary>
+        /// Two to four arguments; the first is not swapped for the active item.
+        /// </summary>
+        public AceListFunction(ISpreadFuncsExecuter funcsExecuter)
+            : base(funcsExecuter, "ACELIST", 2, 4, true, false, true)
+        {
+        }
+    }
+}
