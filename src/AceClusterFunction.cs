@@ -1,7 +1,6 @@
 using FarPoint.CalcEngine;
 
 using Lanralin.Core;
-using Lanralin.Core.InfoClass;
 
 namespace Lanralin.SpreadSheet
 {

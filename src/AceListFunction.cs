@@ -1,8 +1,6 @@
 using FarPoint.CalcEngine;
 
 using Lanralin.Core;
-using Lanralin.Core.InfoClass;
-using Lanralin.Core.Database;
 
 namespace Lanralin.SpreadSheet
 {

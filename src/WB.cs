@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using FarPoint.CalcEngine;
 using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread;
 using System.Linq;
 using System.IO;
 using FarPoint.Win;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using FarPoint.Win.Spread.Model;
-using FarPoint.Win.Spread;
 using System.Text.RegularExpressions;
 using FarPoint.CalcEngine;
 
