@@ -18,7 +18,7 @@ namespace Lanralin.SpreadSheet
 
 
         /// <summary>
-        /// Registers every discovered function with the sheet model, passing param to constructors
+        /// Registers every discovered function, and AVG, with the sheet model, passing param to constructors
         /// that take an executer.
         /// </summary>
         public static void LoadCustomFunctions(DefaultSheetDataModel sheetDataModel, ISpreadFuncsExecuter param)
@@ -28,6 +28,8 @@ namespace Lanralin.SpreadSheet
             {
                 sheetDataModel.AddCustomFunction(cf);
             }
+
+            sheetDataModel.AddCustomFunction(new AvgFunctionInfo());
         }
 
         public static List<AceCustomFunction> GetCustomFunctions(ISpreadFuncsExecuter param, bool forExcel)
@@ -83,8 +85,9 @@ namespace Lanralin.SpreadSheet
 
         private static List<ConstructorInfo> GetConstructorForArgType(ISpreadFuncsExecuter param, bool forExcel)
         {
-            // The scan runs once and is cached statically for all later calls, so the forExcel
-            // flag of the first call is the one used. There is no lock around this.
+            // The scan runs once and is cached statically for all later calls; it keeps every
+            // function, and forExcel is applied to what it found on each call. There is no lock
+            // around this.
             if (m_ConstructorInfo == null)
             {
                 m_ConstructorInfo = GetCustomFunctionConstructors(forExcel);
@@ -109,7 +112,8 @@ namespace Lanralin.SpreadSheet
             // class has such a constructor; null is then returned and nothing is added.
             if (m_ConstructorInfo.TryGetValue(argTypeName, out ret))
             {
-                return ret;
+                // For Excel only the classes marked [AceSpreadCustomFunction(true)] are used.
+                return forExcel ? ret.FindAll(c => (Attribute.GetCustomAttribute(c.DeclaringType, typeof(AceSpreadCustomFunctionAttribute)) as AceSpreadCustomFunctionAttribute)?.UseInExcel == true) : ret;
             }
 
             return null;
