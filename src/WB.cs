@@ -526,6 +526,16 @@ namespace Lanralin.SpreadSheet
             m_CellsError[cell] = err;
         }
 
+        /// <summary>
+        /// The error text set for the cell, or null.
+        /// </summary>
+        public string GetCellError(CellLocation cell)
+        {
+            string err;
+            lock (m_CellsError)
+                return m_CellsError.TryGetValue(cell, out err) ? err : null;
+        }
+
         public bool LoadFromFile()
         {
             return LoadFromFile(LoadedFileName);

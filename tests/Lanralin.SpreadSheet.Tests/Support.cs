@@ -14,6 +14,13 @@ namespace Lanralin.SpreadSheet.Tests
     {
         public List<(string Func, string Cell, object[] Args, string Kind)> Calls = new List<(string, string, object[], string)>();
 
+        public int Cleared;
+
+        public override void ClearData()
+        {
+            Cleared++;
+        }
+
         public override object GetFuncData(string func, string cellContext, object[] args)
         {
             Calls.Add((func, cellContext, (object[])args.Clone(), UserPseudoKind));
