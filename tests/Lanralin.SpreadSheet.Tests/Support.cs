@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Security;
 using Lanralin.Core;
@@ -15,6 +17,13 @@ namespace Lanralin.SpreadSheet.Tests
         public List<(string Func, string Cell, object[] Args, string Kind)> Calls = new List<(string, string, object[], string)>();
 
         public int Cleared;
+        public int Recalcs;
+        public bool Throw;
+
+        public override void BeforeRecalc()
+        {
+            Recalcs++;
+        }
 
         public override void ClearData()
         {
@@ -24,7 +33,16 @@ namespace Lanralin.SpreadSheet.Tests
         public override object GetFuncData(string func, string cellContext, object[] args)
         {
             Calls.Add((func, cellContext, (object[])args.Clone(), UserPseudoKind));
+            if (Throw) throw new InvalidOperationException("provider down");
             return func + ":" + (args.Length == 0 ? "" : args[args.Length - 1]);
+        }
+
+        /// <summary>
+        /// The arguments of the one question asked for the cell.
+        /// </summary>
+        public object[] ArgsOf(string cell)
+        {
+            return Calls.Single(c => c.Cell == cell).Args;
         }
     }
 

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Xunit;
 
@@ -31,6 +32,34 @@ namespace Lanralin.SpreadSheet.Tests
         {
             Workbook book = new Workbook(new RecordingExecuter());
             Assert.False(book.LoadFromFile(Book.File(Book.Xml(Book.Formula(0, 0, formula)))));
+        }
+
+        [Fact]
+        public void MissingOrBadSourceGivesFalseAndAnEmptyNameThrows()
+        {
+            Workbook book = new Workbook(new RecordingExecuter());
+
+            Assert.False(book.LoadFromFile(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())));
+            Assert.False(book.LoadFromFile(Book.File("<Spread><Data>")));
+            Assert.False(book.LoadFromXml("<Spread><Data><Sheets /></Data></Spread>"));
+            Assert.Null(book.LoadedFileName);
+            Assert.Throws<ArgumentNullException>(() => book.LoadFromFile());
+            Assert.Throws<ArgumentNullException>(() => book.LoadFromFile(""));
+            Assert.Throws<ArgumentNullException>(() => book.LoadFromXml(null));
+        }
+
+        [Fact]
+        public void LoadFromFileWithoutANameReloadsTheLoadedFile()
+        {
+            string path = Book.File(Book.Xml(Book.Value(0, 0, "Double", "1")));
+            Workbook book = new Workbook(new RecordingExecuter());
+            Assert.True(book.LoadFromFile(path));
+            book.Sheets[0].SetCellValue(0, 0, 2.0);
+
+            Assert.True(book.LoadFromFile());
+
+            Assert.Equal(1.0, book.Sheets[0].GetCellValue(0, 0));
+            Assert.Same(book.Sheets[0], book.ActiveSheetData);
         }
     }
 }
