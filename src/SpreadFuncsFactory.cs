@@ -18,8 +18,8 @@ namespace Lanralin.SpreadSheet
 
 
         /// <summary>
-        /// Registers every discovered function, and AVG, with the sheet model, passing param to constructors
-        /// that take an executer.
+        /// Registers every discovered function, and AVG, with the sheet model, passing param to
+        /// constructors that take an executer.
         /// </summary>
         public static void LoadCustomFunctions(DefaultSheetDataModel sheetDataModel, ISpreadFuncsExecuter param)
         {
@@ -113,7 +113,7 @@ namespace Lanralin.SpreadSheet
             if (m_ConstructorInfo.TryGetValue(argTypeName, out ret))
             {
                 // For Excel only the classes marked [AceSpreadCustomFunction(true)] are used.
-                return forExcel ? ret.FindAll(c => (Attribute.GetCustomAttribute(c.DeclaringType, typeof(AceSpreadCustomFunctionAttribute)) as AceSpreadCustomFunctionAttribute)?.UseInExcel == true) : ret;
+                return forExcel ? ret.FindAll(c => c.DeclaringType.GetCustomAttribute<AceSpreadCustomFunctionAttribute>()?.UseInExcel == true) : ret;
             }
 
             return null;

@@ -19,7 +19,7 @@ namespace Lanralin.Core
 
         #endregion Private Fields
 
-        public rx(Regex regex)
+        private rx(Regex regex)
         {
             m_Regex = regex;
         }

@@ -100,7 +100,8 @@ namespace FarPoint.Win.Spread.Model
         public void SetFormula(int row, int column, string formula)
         {
             if (formula != null && formula.StartsWith("=")) formula = formula.Substring(1);
-            Store(row, column, null, string.IsNullOrEmpty(formula) ? null : formula, string.IsNullOrEmpty(formula) ? null : Parse(formula, row, column));
+            if (string.IsNullOrEmpty(formula)) Store(row, column, null, null, null);
+            else Store(row, column, null, formula, Parse(formula, row, column));
             if (AutoCalculation) Recalculate();
         }
 
