@@ -88,9 +88,9 @@ namespace Lanralin.SpreadSheet.Example
                 }
             }
 
-            if (args.Length > 1)
+            if (args.Length > 1 && !book.SaveToFile(args[1]))
             {
-                book.SaveToFile(args[1]);
+                return 1;
             }
 
             return 0;

@@ -44,15 +44,12 @@ namespace Lanralin.SpreadSheet
         {
             if (args.Length == 1)
             {
-                // Cleared because the item is already resolved, and left in that state for later
-                // calls that don't come through here.
-                m_FirstArgIsItemZero = false;
                 m_MaxArgs[0] = FuncsExecuter.ActiveItem;
                 m_MaxArgs[1] = args[0];
                 return DoEvaluate(m_MaxArgs, context);
             }
 
-            m_FirstArgIsItemZero = true;
+            args[0] = SetItemOrActive(args[0]);
             return DoEvaluate(args, context);
         }
 

@@ -75,12 +75,12 @@ namespace Lanralin.SpreadSheet
 
             ButtonInfoKind kind;
             // An unknown or empty kind name falls back to Exe.
-            if (!TryParseButtonInfoKind(props[1].ToString(), out kind))
+            if (!TryParseButtonInfoKind(props[1]?.ToString(), out kind))
             {
                 kind = ButtonInfoKind.Exe;
             }
 
-            Caption = props[0].ToString();
+            Caption = props[0]?.ToString();
             // Combo boxes may keep an empty caption because the caption then comes from the
             // selected item.
             if (string.IsNullOrEmpty(Caption) && kind != ButtonInfoKind.ComboBox)
@@ -90,13 +90,14 @@ namespace Lanralin.SpreadSheet
 
             Kind = kind;
             // An Exe control needs a non-empty first argument.
-            if (Kind == ButtonInfoKind.Exe && string.IsNullOrEmpty(props[2].ToString()))
+            if (Kind == ButtonInfoKind.Exe && string.IsNullOrEmpty(props[2]?.ToString()))
             {
                 return false;
             }
 
             // Args keeps every argument, empty ones as "", so positions match props minus two.
             Args = new string[props.Length - 2];
+            ArgsString = null;
             for (int i = 2; i < props.Length; i++)
             {
                 object prop = props[i];

@@ -37,14 +37,17 @@ namespace Lanralin.SpreadSheet
             // Tries the R1C1 form first; anything else falls through to the grid's own range
             // parser.
             Match match = Regex.Match(cellLabel, "^R(\\d+)C(\\d+)$");
-            int row, column;
+            short row, column;
             if (match.Success)
             {
-                // short.Parse throws OverflowException above 32767 instead of returning false, and
-                // "R0C0" gives (-1,-1), which equals None.
-                row = short.Parse(match.Groups[1].Value) - 1;
-                column = short.Parse(match.Groups[2].Value) - 1;
-                cl = new CellLocation(row, column);
+                // A number above 32767, or a row or column of 0, is no cell.
+                if (!short.TryParse(match.Groups[1].Value, out row) || !short.TryParse(match.Groups[2].Value, out column) || row == 0 || column == 0)
+                {
+                    cl = None;
+                    return false;
+                }
+
+                cl = new CellLocation(row - 1, column - 1);
                 return true;
             }
 

@@ -39,7 +39,7 @@ namespace Lanralin.SpreadSheet
             // executer under the interface name; both groups end up in one list.
             GetCustomFuncsForType(null, forExcel, cfList);  //null arg constructor type
 
-            GetCustomFuncsForType(param, forExcel, cfList); // executer arg constructor type
+            if (param != null) GetCustomFuncsForType(param, forExcel, cfList); // executer arg constructor type
             return cfList;
         }
         #endregion

@@ -38,6 +38,11 @@ namespace Lanralin.SpreadSheet
                 return (int)o;
             }
 
+            if (o is float || o is long || o is short || o is byte || o is sbyte || o is uint || o is ulong || o is ushort)
+            {
+                return Convert.ToDouble(o);
+            }
+
             double result;
             if ((o is string) == true && double.TryParse(o as string, out result))
             {

@@ -523,7 +523,8 @@ namespace Lanralin.SpreadSheet
 
         public void SetCellError(CellLocation cell, string err)
         {
-            m_CellsError[cell] = err;
+            lock (m_CellsError)
+                m_CellsError[cell] = err;
         }
 
         /// <summary>
@@ -656,14 +657,14 @@ namespace Lanralin.SpreadSheet
             }
         }
 
-        public void SaveToFile(string fileName)
+        public bool SaveToFile(string fileName)
         {
-            SaveSheetsToFile(fileName, m_Sheets,false);
+            return SaveSheetsToFile(fileName, m_Sheets,false);
         }
 
-        public void SaveDataToFile(string fileName)
+        public bool SaveDataToFile(string fileName)
         {
-            SaveSheetsToFile(fileName, m_Sheets, true);
+            return SaveSheetsToFile(fileName, m_Sheets, true);
         }
 
         public static string GetRelativeFolder(string rootFolder, string fileName)

@@ -125,10 +125,10 @@ namespace Lanralin.SpreadSheet
         public List<CellLocation> SearchForFunctions(string funcName)
         {
             List<CellLocation> cells = null;
-            // funcName is used as a regular expression pattern, not as a literal name. Any text in
-            // the formula matches, so "ALERT" also matches "NEWALERT" or "ALERTCOMPARE", and regex
+            // funcName is used as a regular expression pattern, not as a literal name, and matches
+            // only as a whole word, so "ALERT" doesn't match "NEWALERT" or "ALERTCOMPARE". Regex
             // metacharacters in the name change the match.
-            Regex regex = new Regex(funcName, RegexOptions.IgnoreCase);
+            Regex regex = new Regex("\\b(?:" + funcName + ")\\b", RegexOptions.IgnoreCase);
 
             int rowIndex = -1;
             // Starting from -1 makes NextNonEmptyRow return the first non-empty row. -1 means

@@ -74,6 +74,9 @@ namespace Lanralin.SpreadSheet.Tests
 
             button.NeedRedraw = false;
             Assert.NotEqual(Set("Go", "message", "hi"), button);
+
+            Assert.True(button.Set(new object[] { "Go", "message", "hi" }));
+            Assert.Equal(Set("Go", "message", "hi"), button);
         }
 
         [Fact]

@@ -20,6 +20,7 @@ namespace Lanralin.SpreadSheet.Tests
             Assert.Equal(new CellLocation(1, 0), CellLocation.Parse("A2:C4"));
             Assert.False(CellLocation.TryParse("3B", out cell));
             Assert.Equal(CellLocation.None, cell);
+            Assert.False(CellLocation.TryParse("R40000C1", out cell));
         }
 
         [Theory]
@@ -38,6 +39,8 @@ namespace Lanralin.SpreadSheet.Tests
             Assert.Equal(3.0, SpreadTypeConvert.ToDouble("3"));
             Assert.Equal(4.0, SpreadTypeConvert.ToDouble(4));
             Assert.Equal(1.5, SpreadTypeConvert.ToDouble(1.5m));
+            Assert.Equal(2.5, SpreadTypeConvert.ToDouble(2.5f));
+            Assert.Equal(7.0, SpreadTypeConvert.ToDouble(7L));
 
             Assert.Equal(0, SpreadTypeConvert.ToInt("1.5"));
             Assert.Equal(7, SpreadTypeConvert.ToInt("7"));

@@ -12,7 +12,7 @@ namespace Lanralin.SpreadSheet.Tests
             Workbook book = Book.Load(out _, Book.Value(0, 0, "String", "IBM"), Book.Formula(0, 1, "ACE(\"LAST\")"), Book.Value(1, 0, "Double", "2.5"), Book.Value(1, 1, "Boolean", "True"));
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
-            book.SaveToFile(path);
+            Assert.True(book.SaveToFile(path));
 
             Workbook loaded = new Workbook(new RecordingExecuter());
             Assert.True(loaded.LoadFromFile(path));
@@ -51,7 +51,7 @@ namespace Lanralin.SpreadSheet.Tests
             Workbook book = Book.Load(out _, Book.Value(0, 0, "Double", "1"));
             string path = Book.File("<Other />");
 
-            book.SaveToFile(path);
+            Assert.False(book.SaveToFile(path));
 
             Assert.Equal("<Other />", File.ReadAllText(path));
         }

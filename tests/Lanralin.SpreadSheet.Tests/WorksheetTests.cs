@@ -27,7 +27,9 @@ namespace Lanralin.SpreadSheet.Tests
             Workbook book = Book.Load(out _, Book.Formula(0, 0, "NEWALERT(1,2,3,4,5)"), Book.Formula(1, 0, "ACE(\"LAST\")"),
                 Book.Value(1, 1, "String", "ALERT"), Book.Formula(2, 3, "alertcompare(1,2,3)"));
 
-            Assert.Equal(new[] { new CellLocation(0, 0), new CellLocation(2, 3) }, book.Sheets[0].SearchForFunctions("ALERT"));
+            Assert.Equal(new[] { new CellLocation(0, 0) }, book.Sheets[0].SearchForFunctions("NEWALERT"));
+            Assert.Equal(new[] { new CellLocation(2, 3) }, book.Sheets[0].SearchForFunctions("ALERTCOMPARE"));
+            Assert.Null(book.Sheets[0].SearchForFunctions("ALERT"));
             Assert.Null(book.Sheets[0].SearchForFunctions("ACEHIST"));
         }
 
