@@ -20,7 +20,7 @@ namespace Lanralin.SpreadSheet
         /// A shared two-slot buffer reused on every call, so concurrent evaluations on one instance
         /// would overwrite each other.
         /// </summary>
-        private object[] m_MaxArgs = new object[2];
+        private object[] m_ItemArgs = new object[2];
 
         /// <summary>
         /// if the first argument is always a item, a firstarg number  must be 0 || emtpy || object,item 0 means use current active item
@@ -44,9 +44,9 @@ namespace Lanralin.SpreadSheet
         {
             if (args.Length == 1)
             {
-                m_MaxArgs[0] = FuncsExecuter.ActiveItem;
-                m_MaxArgs[1] = args[0];
-                return DoEvaluate(m_MaxArgs, context);
+                m_ItemArgs[0] = FuncsExecuter.ActiveItem;
+                m_ItemArgs[1] = args[0];
+                return DoEvaluate(m_ItemArgs, context);
             }
 
             args[0] = SetItemOrActive(args[0]);

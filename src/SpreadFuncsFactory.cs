@@ -143,7 +143,7 @@ namespace Lanralin.SpreadSheet
                 }
 
                 ConstructorInfo[] constructors = t.GetConstructors(BindingFlags.Instance | BindingFlags.Public);
-                ConstructorInfo seletedConstructor = null;
+                ConstructorInfo selectedConstructor = null;
 
                 foreach (ConstructorInfo constructor in constructors)
                 {
@@ -161,24 +161,24 @@ namespace Lanralin.SpreadSheet
                         argType = parameterInfos[0].ParameterType.Name;
                     }
 
-                    if (seletedConstructor != null)
+                    if (selectedConstructor != null)
                     {
                         // A class with both a parameterless and a one-argument public constructor
                         // stops the whole scan.
                         throw new AceException(argType + " has more then one vaild constructor");
                     }
 
-                    seletedConstructor = constructor;
+                    selectedConstructor = constructor;
 
                     if (ret.ContainsKey(argType) == false)
                     {
                         ret.Add(argType, new List<ConstructorInfo>());
                     }
 
-                    ret[argType].Add(seletedConstructor);
+                    ret[argType].Add(selectedConstructor);
                 }
 
-                if (seletedConstructor == null)
+                if (selectedConstructor == null)
                 {
                     throw new AceException(string.Format("{0} has no valid constructor ( void or {1}) ", t.FullName, typeof(ISpreadFuncsExecuter).ToString()));
                 }

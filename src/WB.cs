@@ -336,10 +336,10 @@ namespace Lanralin.SpreadSheet
 
         public bool SaveSheetsToFile(string fileName, IWorksheet[] sheets,bool dataOnly)
         {
-            // When the file already exists and the full workbook is being saved, UpadateExistsFile
+            // When the file already exists and the full workbook is being saved, UpdateExistsFile
             // updates that file instead of this method writing a new one. A data-only save always
             // overwrites the file.
-            if (File.Exists(fileName) && !dataOnly) return UpadateExistsFile(fileName, sheets);
+            if (File.Exists(fileName) && !dataOnly) return UpdateExistsFile(fileName, sheets);
 
             try
             {

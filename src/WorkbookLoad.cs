@@ -14,7 +14,7 @@ namespace Lanralin.SpreadSheet
         /// keeps every other element as it was. A file that can't be read, or has no such element,
         /// is left as it was and gives false.
         /// </summary>
-        private bool UpadateExistsFile(string fileName, IWorksheet[] sheets)
+        private bool UpdateExistsFile(string fileName, IWorksheet[] sheets)
         {
             try
             {
