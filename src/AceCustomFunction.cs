@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Text;
 
 using FarPoint.CalcEngine;
 using Lanralin.Core;
@@ -74,10 +73,7 @@ namespace Lanralin.SpreadSheet
                 CalcReference cr = context as CalcReference;
                 if (cr != null)
                 {
-                    StringBuilder sb = new StringBuilder();
-                    CellLocation cl = new CellLocation(cr.Row, cr.Column);
-                    sb.Append(cl.GetLabel());
-                    cellContext = sb.ToString();
+                    cellContext = new CellLocation(cr.Row, cr.Column).GetLabel();
                 }
 
                 if (m_FirstArgIsItemZero)
@@ -111,7 +107,7 @@ namespace Lanralin.SpreadSheet
             }
 
             string s = SpreadTypeConvert.ToString(obj);
-            if (!string.IsNullOrEmpty(s) && s == "0" )
+            if (s == "0")
             {
                 return FuncsExecuter.ActiveItem;
             }

@@ -44,7 +44,7 @@ namespace Lanralin.SpreadSheet
             }
 
             double result;
-            if ((o is string) == true && double.TryParse(o as string, out result))
+            if (o is string && double.TryParse(o as string, out result))
             {
                 return result;
             }

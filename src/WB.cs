@@ -652,8 +652,7 @@ namespace Lanralin.SpreadSheet
 
             foreach (var lSheet in m_Sheets)
             {
-                var lWorksheet = (Worksheet)lSheet;
-                lWorksheet.RecalculateAll();
+                lSheet.RecalculateAll();
             }
         }
 

@@ -38,7 +38,7 @@ namespace Lanralin.SpreadSheet
     {
         #region Private Fields and Properties
 
-        private FarPoint.Win.Spread.Model.DefaultSheetDataModel m_SheetData;
+        private DefaultSheetDataModel m_SheetData;
 
         #endregion Private Fields and Properties
 
@@ -48,7 +48,7 @@ namespace Lanralin.SpreadSheet
         {
             // A model that is not a DefaultSheetDataModel leaves m_SheetData null, and every
             // member of this class will then fail.
-            m_SheetData = sheetDataModel as FarPoint.Win.Spread.Model.DefaultSheetDataModel;
+            m_SheetData = sheetDataModel as DefaultSheetDataModel;
         }
 
         public Worksheet(DefaultSheetDataModel sheetDataModel)
@@ -182,7 +182,7 @@ namespace Lanralin.SpreadSheet
                 columnName = Convert.ToChar(65 + modulo).ToString() + columnName;
                 // Subtracting the modulo before dividing handles the missing zero digit. For
                 // example, 52 gives "AZ", not "B@".
-                dividend = (int)((dividend - modulo) / 26);
+                dividend = (dividend - modulo) / 26;
             }
             return columnName;
         }
